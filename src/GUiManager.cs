@@ -65,6 +65,7 @@ public class GUiManager : MonoBehaviour
     public Transform canvasTransform; // 画布
     bool isopenSkin; // 是否打开皮肤界面
     public GameObject revivePopup; // 死亡复活弹窗
+    public AudioSource eatAudio; // 吃豆子音效
 
     void Start()
     {
@@ -273,6 +274,10 @@ public class GUiManager : MonoBehaviour
     }
     public void PlayEatAudio() // 播放吃豆子音效
     {
+        if (PlayerPrefs.GetInt("CloseSound") == 0)
+        {
+            eatAudio.Play();
+        }
     }
     public void UseDoubleGrowBooster() // 使用成长药水
     {
