@@ -301,7 +301,9 @@ public static class Scene
         foreach (Transform t in shown.Where(t => t.gameObject.activeSelf))
         {
             var texts = t.GetComponentsInChildren<Text>().Select(x => x.text.Replace("\n", " / ").Trim(' ', '/')).Where(x => x != "");
-            s.AppendLine($"[{t.name}] {string.Join(" | ", texts)}");
+            var images = t.GetComponentsInChildren<Image>().Where(i => i.sprite != null && i.sprite != blank)
+                .Select(i => $"{i.name} {i.sprite.rect.width}x{i.sprite.rect.height} image in {((RectTransform)i.transform).sizeDelta}");
+            s.AppendLine($"[{t.name}] {string.Join(" | ", texts.Concat(images))}");
         }
         if (GUI.drawn.Count > 0) s.AppendLine("[gui] " + string.Join(" | ", GUI.drawn));
         return s.ToString();

@@ -148,22 +148,23 @@ public abstract class Player : GameObj
 
     /// <summary>
     /// Cut at part index: the parts from there to the tail stay where they are as food. A cut at the
-    /// head or the part behind it kills the snake, and all of it becomes food.
+    /// head or the part behind it kills the snake: its head goes and all its body becomes food.
     /// </summary>
     public void Loose(int index, bool byPlayer)
     {
-        int first = index <= 1 ? 0 : index;
+        int first = Mathf.Max(index, 1);
         for (int i = bodyParts.Count - 1; i >= first; i--)
         {
             CollisionSystem.instance.RemoveBodyPart(playerID, bodyParts[i].Position);
             CollisionSystem.instance.AddDeadBody(bodyParts[i]);
             bodyParts.RemoveAt(i);
-            if (first > 0)
+            if (index > 1)
                 score -= ScorePerPart;
         }
-        if (first == 0)
+        if (index <= 1)
         {
             isDead = true;
+            head.Scale = 0;
             CollisionSystem.instance.ClearPlayer(playerID);
             if (byPlayer)
                 XpManager.instance.eatenEnemyCount++;

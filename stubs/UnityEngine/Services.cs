@@ -120,7 +120,8 @@ namespace UnityEngine
     }
 
     /// <summary>An HTTP GET through the framework's HttpClient (which honours http_proxy); a
-    /// coroutine that yields it resumes once it is done.</summary>
+    /// coroutine that yields it resumes once it is done. The frame loop runs in simulated time, so the
+    /// frame that asks waits for the answer (10 s at most): a request takes one frame.</summary>
     public sealed class WWW : CustomYieldInstruction
     {
         readonly Task request;
@@ -128,7 +129,7 @@ namespace UnityEngine
 
         public WWW(string url) { request = Fetch(url); }
 
-        public bool isDone => request.IsCompleted;
+        public bool isDone => request.Wait(TimeSpan.FromSeconds(11));
         public override bool keepWaiting => !isDone;
         public string error { get; private set; }
         public string text => Encoding.UTF8.GetString(bytes);
