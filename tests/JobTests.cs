@@ -116,10 +116,7 @@ public class JobTests
         Launch();
         StartRound();
         Player bot = LoneBot();
-        ColInfo egg = CollisionSystem.instance.map.SelectMany(c => c).First(c => c.isStatic && c.go.activeSelf);
-        Vector3 at = egg.go.transform.position;
-        Place(Me, at.x, at.y - 0.5f, Vector3.up, 80);
-        Frame();
+        ColInfo egg = EatAnEgg();
         Assert.False(egg.go.activeSelf);
         Assert.InRange(XpManager.instance.eatenMassCount, 1, 2);
         Assert.Equal(80 + 3 * XpManager.instance.eatenMassCount, Me.score);
@@ -141,11 +138,7 @@ public class JobTests
     public void ABiggerHeadCutsTheBodyIntoFoodUnlessTheGhostBoosterRuns()
     {
         Launch();
-        StartRound();
-        Player bot = LoneBot();
-        Place(Me, 50, 50, Vector3.up, 80);
-        Place(bot, 48.8f, 47.4f, Vector3.right, 150);
-        Frame();
+        Player bot = Crash(80, 47.4f, 150);
         Assert.False(Me.isDead);
         Assert.InRange(Me.bodyParts.Count, 3, 8);
         Assert.Equal((Me.bodyParts.Count - 1) * 10, Me.score);
@@ -223,11 +216,7 @@ public class JobTests
     public void DeathAtTheHeadOffersAReviveThatRespawnsWithTheMaxScoreAndNoThanksEndsTheRound()
     {
         Launch();
-        StartRound();
-        Player bot = LoneBot();
-        Place(Me, 50, 50, Vector3.up, 120);
-        Place(bot, 48.8f, 49.4f, Vector3.right, 150);
-        Frame();
+        Crash(120, 49.4f, 150);
         Assert.True(Me.isDead);
         Assert.True(Active("PopUps/doubleXpPopup(Clone)"));
         Assert.Equal("立即复活", Text("PopUps/doubleXpPopup(Clone)/doubleBtn/Text (3)"));
@@ -309,10 +298,8 @@ public class JobTests
         Assert.Contains("[java] org.roid.util.MediaSwitcher.stop", Log.ToString());
         Assert.Contains("关闭声音", GUI.drawn);
         StartRound();
-        Player bot = LoneBot();
-        ColInfo egg = CollisionSystem.instance.map.SelectMany(c => c).First(c => c.isStatic && c.go.activeSelf);
-        Place(Me, egg.go.transform.position.x, egg.go.transform.position.y - 0.5f, Vector3.up, 80);
-        Frame();
+        LoneBot();
+        EatAnEgg();
         Assert.True(Me.score > 80);
         Assert.False(Gui.eatAudio.isPlaying);
         Scene.Key(KeyCode.Escape);

@@ -55,6 +55,27 @@ static class Play
         p.RepositionBodyParts();
     }
 
+    /// <summary>A round where the local snake, heading up from 50, 50, meets the lone bot heading right
+    /// into it at height botY; one frame passes.</summary>
+    public static Player Crash(int myScore, float botY, int botScore)
+    {
+        StartRound();
+        Player bot = LoneBot();
+        Place(Me, 50, 50, Vector3.up, myScore);
+        Place(bot, 48.8f, botY, Vector3.right, botScore);
+        Frame();
+        return bot;
+    }
+
+    /// <summary>Lays the local snake just below an egg, heading up at it; one frame passes.</summary>
+    public static ColInfo EatAnEgg()
+    {
+        ColInfo egg = CollisionSystem.instance.map.SelectMany(c => c).First(c => c.isStatic && c.go.activeSelf);
+        Place(Me, egg.go.transform.position.x, egg.go.transform.position.y - 0.5f, Vector3.up, 80);
+        Frame();
+        return egg;
+    }
+
     public static int Entries(Func<ColInfo, bool> which) => CollisionSystem.instance.map.Sum(cell => cell.Count(which));
 
     /// <summary>Kills the local snake, turns the revive down and waits out the game-over pause.</summary>

@@ -54,11 +54,7 @@ public class RuleTests
     public void ASmallerHeadCutsNothingAndAKillByThePlayerCounts()
     {
         Launch();
-        StartRound();
-        Player bot = LoneBot();
-        Place(Me, 50, 50, Vector3.up, 200);
-        Place(bot, 48.8f, 47.4f, Vector3.right, 80);
-        Frame();
+        Player bot = Crash(200, 47.4f, 80);
         Assert.Equal(21, Me.bodyParts.Count);
 
         Place(bot, 50, 50, Vector3.up, 80);
@@ -90,16 +86,22 @@ public class RuleTests
         Assert.Equal(Me.head.Scale, Me.head.Transform.localScale.x, 3);
     }
 
+    // Plays a round worth 8 XP from the given level and XP, and takes the XP once.
+    static void RoundFrom(int level, int xp)
+    {
+        (Items.currentXpLevel, Items.currentInterXp) = (level, xp);
+        StartRound();
+        EndRound();
+        Scene.Tap("PopUps/doubleXpPopup/noBtn");
+    }
+
     [Theory]
     [InlineData(1, 92, 2, 0)]
     [InlineData(1, 91, 1, 99)]
     public void TheLevelRisesWhenItsXpIsReached(int level, int xp, int newLevel, int left)
     {
         Launch();
-        (Items.currentXpLevel, Items.currentInterXp) = (level, xp);
-        StartRound();
-        EndRound();
-        Scene.Tap("PopUps/doubleXpPopup/noBtn");
+        RoundFrom(level, xp);
         Assert.Equal((newLevel, left), (Items.currentXpLevel, Items.currentInterXp));
         Assert.Equal(newLevel > level, Gui.popUpxpLevelReached.activeSelf);
     }
@@ -108,18 +110,12 @@ public class RuleTests
     public void TheLastVeteranSkinUnlocksAtLevelHundredAndNoneAfterIt()
     {
         Launch();
-        (Items.currentXpLevel, Items.currentInterXp) = (99, 99 * 100 - 9);
-        StartRound();
-        EndRound();
-        Scene.Tap("PopUps/doubleXpPopup/noBtn");
+        RoundFrom(99, 99 * 100 - 8);
         Assert.Equal(100, Items.currentXpLevel);
         Assert.EndsWith("_20_", Items.unlockedExperienceSkins);
         Assert.True(Gui.earnedSkinImage.gameObject.activeSelf);
 
-        (Items.currentXpLevel, Items.currentInterXp) = (104, 104 * 100 - 10);
-        StartRound();
-        EndRound();
-        Scene.Tap("PopUps/doubleXpPopup/noBtn");
+        RoundFrom(104, 104 * 100 - 8);
         Assert.Equal(105, Items.currentXpLevel);
         Assert.EndsWith("_20_", Items.unlockedExperienceSkins);
         Assert.False(Gui.earnedSkinImage.gameObject.activeSelf);
