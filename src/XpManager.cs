@@ -11,7 +11,7 @@ public class XpManager : MonoBehaviour
 
     public int eatenMassCount;
     public int eatenEnemyCount;
-    float startTime;
+    float surviveTime;
     int earnedXP;
 
     void Awake()
@@ -37,6 +37,13 @@ public class XpManager : MonoBehaviour
         PrintXpProgressValues();
     }
 
+    // The round's time counts while the local snake is alive in it.
+    void Update()
+    {
+        if (GameManager.instance.gameState == GameState.InGame && !GameManager.instance.myPlayer.isDead)
+            surviveTime += Time.deltaTime;
+    }
+
     /// <summary>
     /// XP for a round: a tenth of the max score, 10 a kill and 1 a bite.
     /// </summary>
@@ -57,7 +64,7 @@ public class XpManager : MonoBehaviour
     {
         eatenMassCount = 0;
         eatenEnemyCount = 0;
-        startTime = Time.time;
+        surviveTime = 0;
     }
 
     public void AddEatableMass()
@@ -68,12 +75,11 @@ public class XpManager : MonoBehaviour
     public void CalculateXPtoAdd()
     {
         GUiManager gui = GameManager.instance.guiManager;
-        int surviveTime = (int)(Time.time - startTime);
-        gui.survivalTime.text = surviveTime.ToString();
+        gui.survivalTime.text = ((int)surviveTime).ToString();
         gui.eatenEnemy.text = eatenEnemyCount.ToString();
         gui.eatenMass.text = eatenMassCount.ToString();
         gui.statisticsPopUp.SetActive(true);
-        AnalyticLogManager.ClassicSurviveTime(surviveTime);
+        AnalyticLogManager.ClassicSurviveTime((int)surviveTime);
         AnalyticLogManager.ClassicKillCount(eatenEnemyCount);
         earnedXP = XpForRound(GameManager.instance.finalMaxScore, eatenEnemyCount, eatenMassCount);
         gui.SetDoubleXpPopUp(true, earnedXP);

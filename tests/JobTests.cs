@@ -245,11 +245,14 @@ public class JobTests
         Items.currentXpLevel = 4;
         Items.currentInterXp = 390;
         StartRound();
+        LoneBot();
+        Place(Me, 50, 99.5f, Vector3.up, 80); // held against the top edge, out of the eggs' reach
+        Scene.Wait(2.1f);
         EndRound();
         Assert.Equal(80, Items.bestScore);
         Assert.Equal("80", Gui.higheScoreEndGameTxt.text);
         Assert.True(Gui.statisticsPopUp.activeSelf && Gui.doubleXpPopup.activeSelf);
-        Assert.Equal(("80", "3", "0", "0"), (Gui.yourScore.text, Gui.survivalTime.text, Gui.eatenEnemy.text, Gui.eatenMass.text));
+        Assert.Equal(("80", "2", "0", "0"), (Gui.yourScore.text, Gui.survivalTime.text, Gui.eatenEnemy.text, Gui.eatenMass.text));
         Assert.Equal(8, Shown(Gui.noDoubleXpTxt.text));
         Assert.Equal(16, Shown(Gui.yesDoubleXpTxt.text));
 
