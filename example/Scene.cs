@@ -227,7 +227,11 @@ public static class Scene
         return t.gameObject;
     }
 
-    static T Add<T>(string path) where T : Component, new() => Path(path).GetComponent<T>() ?? Path(path).AddComponent<T>();
+    static T Add<T>(string path) where T : Component, new()
+    {
+        GameObject go = Path(path);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
 
     public static T Find<T>(string path) => canvas.Find(path).GetComponent<T>();
 
