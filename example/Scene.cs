@@ -137,13 +137,14 @@ public static class Scene
 
         // The buttons' persistent listeners.
         OnTap("mainMenuPanel/playBtn", () => game.StartGame(false));
-        OnTap("mainMenuPanel/videoButtons/videoBtn", () => game.StartGame(true));
-        OnTap("mainMenuPanel/videoButtons/freeGoldBtn", gui.AfterEarnCoinWithVideo);
-        OnTap("PopUps/moreVideoPopUp/doubleBtn", gui.AfterEarnCoinWithVideo);
+        OnTap("mainMenuPanel/videoButtons/videoBtn", AfterVideo(AnalyticLogManager.VideoForDoubleMassStart, () => game.StartGame(true)));
+        OnTap("mainMenuPanel/videoButtons/freeGoldBtn", AfterVideo(AnalyticLogManager.VideoForCoin, gui.AfterEarnCoinWithVideo));
+        OnTap("PopUps/moreVideoPopUp/doubleBtn", AfterVideo(AnalyticLogManager.VideoForCoin, gui.AfterEarnCoinWithVideo));
         OnTap("PopUps/moreVideoPopUp/noBtn", () => gui.earndCoinPopUp.SetActive(false));
         OnTap("InGameMenuPanel/ghostBtn", gui.UseGhostBooster);
         OnTap("InGameMenuPanel/growBtn", gui.UseDoubleGrowBooster);
         OnTap("mainMenuPanel/boostersBtn", () => Path("BoostersBuyPopUp").SetActive(true));
+        OnTap("mainMenuPanel/boostersBtn", gui.SetBoostersBtn);
         OnTap("BoostersBuyPopUp/ghost/ghostBuyBtn", gui.BuyGhostBooster);
         OnTap("BoostersBuyPopUp/grow/growBuyBtn", gui.BuyDoubleGrowBooster);
         OnTap("BoostersBuyPopUp/close", () => Path("BoostersBuyPopUp").SetActive(false));
@@ -236,6 +237,16 @@ public static class Scene
     public static T Find<T>(string path) => canvas.Find(path).GetComponent<T>();
 
     static void OnTap(string path, Action call) => Add<Button>(path).onClick.AddListener(call);
+
+    /// <summary>A listener that shows a rewarded video and, only when it was watched, logs it and gives the reward.</summary>
+    static Action AfterVideo(Action log, Action reward) => () => adController._Instance.ShowVideoAd(watched =>
+    {
+        if (watched)
+        {
+            log();
+            reward();
+        }
+    });
 
     /// <summary>Runs the frames of the given simulated seconds.</summary>
     public static void Wait(float seconds)

@@ -85,6 +85,8 @@ public class JobTests
         Items.currentXpLevel = 5;
         StartRound(rewarded: true);
         Assert.Equal(170, Me.score);
+        Assert.Contains("[ads] rewarded video watched to the end", Log.ToString());
+        Assert.Contains("Rewards:VideoForDoubleMassStart 1", Events);
         Assert.Contains("ClassicMode:RewardedStartTime 1", Events);
         Assert.NotEqual("", Me.name);
         Assert.Single(Game.allPlayers, p => p.name == Me.name);
@@ -175,21 +177,20 @@ public class JobTests
     }
 
     [Fact]
-    public void BoostersCostFiftyCoinsTheBuyButtonHidesAtThreeAndTooFewCoinsOpenTheShop()
+    public void BoostersCostFiftyCoinsTheBuyButtonShowsAfterARoundsUseAndHidesAtThreeAndTooFewCoinsOpenTheShop()
     {
         Launch();
-        Items.ghostBoosterYouHave = 1;
-        Items.coinCountPlayerHas = 120;
-        Gui.SetBoostersBtn();
-        Scene.Tap("mainMenuPanel/boostersBtn");
-        Assert.True(Scene.Tap("BoostersBuyPopUp/ghost/ghostBuyBtn"));
+        StartRound();
+        Scene.Tap("InGameMenuPanel/ghostBtn");
+        EndRound();
+        Assert.True(Scene.Tap("mainMenuPanel/boostersBtn"));
         Assert.True(Scene.Tap("BoostersBuyPopUp/ghost/ghostBuyBtn"));
         Assert.Equal(3, Items.ghostBoosterYouHave);
-        Assert.Equal("20", Gui.coinCountTxt.text);
+        Assert.Equal("0", Gui.coinCountTxt.text);
         Assert.Equal("3", Gui.ghostBoosterCountTxtInPopUp.text);
         Assert.False(Scene.Tap("BoostersBuyPopUp/ghost/ghostBuyBtn"));
         Items.doubleGrowBoosterYouHave = 2;
-        Gui.SetBoostersBtn();
+        Assert.True(Scene.Tap("mainMenuPanel/boostersBtn"));
         Assert.True(Scene.Tap("BoostersBuyPopUp/grow/growBuyBtn"));
         Assert.Equal(2, Items.doubleGrowBoosterYouHave);
         Assert.True(Gui.coinBuyPanel.activeSelf);
@@ -274,10 +275,12 @@ public class JobTests
     }
 
     [Fact]
-    public void FreeCoinsAddTwentyFiveAPackIsAnsweredUnpaidAndACompletedPurchaseAddsItsCoins()
+    public void FreeCoinsAddTwentyFiveAfterAVideoAPackIsAnsweredUnpaidAndACompletedPurchaseAddsItsCoins()
     {
         Launch();
         Assert.True(Scene.Tap("mainMenuPanel/videoButtons/freeGoldBtn"));
+        Assert.Contains("[ads] rewarded video watched to the end", Log.ToString());
+        Assert.Contains("Rewards:VideoForCoin 1", Events);
         Assert.Equal("75", Gui.coinCountTxt.text);
         Assert.True(Active("PopUps/moreVideoPopUp"));
         Assert.True(Scene.Tap("PopUps/coinCountInterface"));
@@ -291,12 +294,42 @@ public class JobTests
         Assert.Contains("Purchase:CoinWithMoney:Pack2BuyCount 1", Events);
     }
 
+    /// <summary>Taps a shown button and returns what the game and the stand-ins printed meanwhile.</summary>
+    static string Printed(string path)
+    {
+        Log.GetStringBuilder().Clear();
+        Assert.True(Scene.Tap(path));
+        return Log.ToString();
+    }
+
+    [Fact]
+    public void SkinPageAndCoinShopOpenAndCloseWithTheirAdsAndEventsAndTheFacebookButtonOpensItsPage()
+    {
+        Launch();
+        Assert.Contains("PanelShowCount:FirstShowSkinPanelCount 1", Printed("mainMenuPanel/skinBtn"));
+        Assert.True(Active("skinSelect"));
+        string closed = Printed("skinSelect/close");
+        Assert.Contains("[ads] interstitial 2", closed);
+        Assert.Contains("[ads] banner hidden", closed);
+        Assert.False(Active("skinSelect"));
+        string again = Printed("mainMenuPanel/skinBtn");
+        Assert.Contains("PanelShowCount:ShowSkinPanelFromIcon 1", again);
+        Assert.DoesNotContain("FirstShowSkinPanelCount", again);
+
+        string shop = Printed("PopUps/coinCountInterface");
+        Assert.Contains("PanelShowCount:ShowCoinPanelFromIcon 1", shop);
+        Assert.Contains("[ads] banner shown", shop);
+        Assert.True(Gui.coinBuyPanel.activeSelf);
+        Assert.Contains("[ads] banner hidden", Printed("CoinPanel/CoinsTitle/close (1)"));
+        Assert.False(Gui.coinBuyPanel.activeSelf);
+        Assert.Contains("[open url] https://www.facebook.com/", Printed("mainMenuPanel/fbBtn"));
+    }
+
     [Fact]
     public void SoundButtonTogglesTheSavedFlagAndTheBridgeAndBackCallsTheExitBridge()
     {
         Launch();
         Scene.Gui(70, Screen.height - 90);
-        Frame();
         Assert.Equal(1, PlayerPrefs.GetInt("CloseSound"));
         Assert.Contains("[java] org.roid.util.MediaSwitcher.stop", Log.ToString());
         Assert.Contains("关闭声音", GUI.drawn);
@@ -371,6 +404,7 @@ public class JobTests
         PlayerPrefs.Save();
         Launch(prefs);
         Assert.Equal(("75", "80", "8"), (Gui.coinCountTxt.text, Gui.higheScoreEndGameTxt.text, Gui.currentInterXpText.text));
+        Assert.Equal(2, PlayerPrefs.GetInt("gameOpenCount"));
         File.Delete(prefs);
     }
 }

@@ -59,14 +59,15 @@ namespace UnityEngine
                 invokes.Remove(call);
                 Send(call.owner, call.method);
             }
-            GUI.drawn.Clear();
             Gizmos.lines.Clear();
-            foreach (MonoBehaviour b in ActiveBehaviours())
+            foreach (MonoBehaviour b in ActiveBehaviours()) Send(b, "OnDrawGizmos");
+            // OnGUI runs once for each event: a tap's pass, then the repaint whose labels are shown.
+            for (int pass = GUI.tap == null ? 1 : 2; pass > 0; pass--)
             {
-                Send(b, "OnGUI");
-                Send(b, "OnDrawGizmos");
+                GUI.drawn.Clear();
+                foreach (MonoBehaviour b in ActiveBehaviours()) Send(b, "OnGUI");
+                GUI.tap = null;
             }
-            GUI.tap = null;
             Input.down.Clear();
         }
 
