@@ -365,6 +365,8 @@ public class CollisionSystem : MonoBehaviour
         for (int a = 0; a < cell.Count; a++)
         {
             playerID = cell[a].playerID;
+            if (playerID != -1 && playerID != id)
+                break;
         }
 
         return playerID != id ? playerID : -1;

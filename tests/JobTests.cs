@@ -147,6 +147,13 @@ public class JobTests
         Assert.Equal(Me.score.ToString(), Gui.scoreInGameTxt.text);
         Assert.True(Entries(c => c.isDeadbody) > 0);
 
+        // Turned back along its own body, which lies in the same cells as the player's.
+        Place(Me, 50, 50, Vector3.up, 80);
+        Place(bot, 48.8f, 47.4f, -Vector3.right, 150);
+        bot.direction = Vector3.right;
+        Frame();
+        Assert.InRange(Me.bodyParts.Count, 3, 8);
+
         Scene.Tap("InGameMenuPanel/ghostBtn");
         Place(Me, 50, 50, Vector3.up, 80);
         Place(bot, 48.8f, 47.4f, Vector3.right, 150);
