@@ -137,6 +137,7 @@ public class AdvertisementManager : MonoBehaviour
 
         inView = true;
 
+        image.GetComponent<Button>().onClick.RemoveAllListeners();
         image.GetComponent<Button>().onClick.AddListener(() => {
             inView = false;
             parent.SetActive(false);

@@ -168,6 +168,7 @@ public class GameManager : MonoBehaviour
                 else// 死亡的是ai
                 {
                     ReStartEnemy(p);
+                    i--;
                 }
             }
         }

@@ -81,12 +81,12 @@ public class LeaderboardManager : MonoBehaviour
             }
 
             playerList.Sort();
+            playerRank = playerList.FindIndex(p => p.isPlayer) + 1;
             for (int i = 0; i < 5; i++)
             {
                 if (playerList[i].isPlayer)
                 {
                     sb.AppendLine("<color=#DE4D4EFF>" + playerList[i].username + "</color>");
-                    playerRank = i + 1;
                 }
                 else
                 {

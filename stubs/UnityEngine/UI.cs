@@ -43,6 +43,8 @@ namespace UnityEngine.UI
 
             public void AddListener(Action call) => listeners.Add(call);
 
+            public void RemoveAllListeners() => listeners.Clear();
+
             public void Invoke()
             {
                 foreach (Action call in listeners.ToArray()) call();
