@@ -67,9 +67,7 @@ public class GameObj
     {
 		Vector2 dir = (Vector2)(pos2 - pos1);
 		dir = dir.normalized;
-		dir *= 50.0f;
-		Vector2 pos = (Vector2)dir.normalized;
-		float forward = Mathf.Atan2(pos.y, dir.normalized.x) * Mathf.Rad2Deg - 90;
+		float forward = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 90;
 
         if (ForwardAngle != mod(forward, 360))
         {
