@@ -146,15 +146,15 @@ public class CollisionSystem : MonoBehaviour
 
                         GameObj part = pla.bodyParts[j];
 
-                        float a = headPos.x - part.Position.x;
-                        float b = headPos.y - part.Position.y;
+                        float dx = headPos.x - part.Position.x;
+                        float dy = headPos.y - part.Position.y;
 
                         float radi = (part.Scale + player.head.Scale) / 2;
 
                         if (player.head.Scale >= part.Scale)
                         {
 
-                            if (a * a + b * b < radi * radi)
+                            if (dx * dx + dy * dy < radi * radi)
                             {
                                 pla.Loose(j, player.IsPlayer());
                                 break;
@@ -201,14 +201,14 @@ public class CollisionSystem : MonoBehaviour
 
                         if (col[k].isStatic)
                         {
-                            float p = col[k].go.transform.position.x - headPos.x;
-                            float r = col[k].go.transform.position.y - headPos.y;
+                            float dx = col[k].go.transform.position.x - headPos.x;
+                            float dy = col[k].go.transform.position.y - headPos.y;
 
                             float radii = col[k].size / 2 + player.head.Scale / 3;
 
                             if (player.head.Scale >= col[k].size)
                             {
-                                if (p * p + r * r < radii * radii)
+                                if (dx * dx + dy * dy < radii * radii)
                                 {
 
                                     player.PlayBoynuzAnimation();
@@ -254,8 +254,7 @@ public class CollisionSystem : MonoBehaviour
 
     public ColResult RayCast(Vector2 start, Vector2 direction, int maxDistance, Player player)
     {
-        int distance = -1
-            ;
+        int distance = -1;
         bool hit = false;
         direction = direction.normalized;
 
@@ -300,9 +299,7 @@ public class CollisionSystem : MonoBehaviour
 
     public void AddDeadBody(GameObj go)
     {
-        int x;
-        Vector3 pos = go.Position;
-        x = Mathf.Clamp((int)pos.x, 0, 99);
+        int x = Mathf.Clamp((int)go.Position.x, 0, 99);
         int y = Mathf.Clamp((int)go.Position.y, 0, 99);
         map[y * resolution + x].Add(new ColInfo(go.Scale, go.Transform.gameObject, true));
     }
