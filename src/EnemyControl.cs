@@ -138,9 +138,8 @@ public class EnemyControl : Player
                 {
                     // Rotating our heading by 1 degree shows which side the rival lies on; the
                     // 45-degree swerve then goes the other way.
-                    float dif1 = Vector2.Angle(  (Vector2) ( Quaternion.AngleAxis(1, Vector3.forward) * this.direction)  ,direction);
-                    float dif2 = angle;
-                    if (dif1 < dif2)
+                    float turnedAngle = Vector2.Angle(Quaternion.AngleAxis(1, Vector3.forward) * this.direction, direction);
+                    if (turnedAngle < angle)
                     {
                         // Both bounds are equal, so the swerve is always exactly 45 degrees.
                         attackDirection = Quaternion.AngleAxis(Random.Range(-45, -45), Vector3.forward) * this.direction;
