@@ -83,8 +83,7 @@ public class GUiManager : MonoBehaviour
         higheScoreEndGameTxt.text = Items.bestScore.ToString();  // 游戏结束时的分数
         mainMenuPanel.SetActive(true); // 开启主菜单
         coinInterface.SetActive(SkinManager.instance.useSkinManager);
-        // Self-assignment; if coinCountPlayerHas is a property this reruns its setter with the
-        // stored value.
+        // Self-assignment: the property's setter shows the stored count on the coin label.
         Items.coinCountPlayerHas = Items.coinCountPlayerHas;
         InGameMenuPanel.SetActive(false);  // 游戏界面
         // The revive popup is cloned from the double-XP popup before any Chinesization runs, so it
@@ -371,9 +370,8 @@ public class GUiManager : MonoBehaviour
     }
     void OnShowText(Transform parent)
     {
-        // Logs every Text under parent, including inactive ones is not done; only active children
-        // are returned by default.
-        Text[] gos = ((Component)parent).transform.GetComponentsInChildren<Text>();
+        // Logs every Text under parent; GetComponentsInChildren skips inactive children by default.
+        Text[] gos = parent.GetComponentsInChildren<Text>();
         for (int i = 0; i < gos.Length; i++)
         {
             Debug.Log("字体父对象的名字是：" + gos[i].transform.parent.name + "字体的名字是：" + gos[i].transform.name + "字体是" + gos[i].text);
@@ -478,7 +476,7 @@ public class GUiManager : MonoBehaviour
     {
         // The popups are looked up as siblings under the main menu's parent, so the main menu must
         // stay directly under that canvas.
-        Component moreVideoPopUp = mainMenuPanel.transform.parent.Find("PopUps/moreVideoPopUp");
+        Transform moreVideoPopUp = mainMenuPanel.transform.parent.Find("PopUps/moreVideoPopUp");
         moreVideoPopUp.transform.Find("Text").GetComponent<Text>().text = "恭喜！";
         moreVideoPopUp.transform.Find("Text (1)").GetComponent<Text>().text = "你想要多赚25个硬币吗?";
         moreVideoPopUp.transform.Find("doubleBtn/Text (3)").GetComponent<Text>().text = "确定";
@@ -486,7 +484,7 @@ public class GUiManager : MonoBehaviour
     }
     void ChinesizationBoostersBuyPopUp() // 汉化道具购买界面
     {
-        Component boostersBuyPopUp = mainMenuPanel.transform.parent.Find("BoostersBuyPopUp");
+        Transform boostersBuyPopUp = mainMenuPanel.transform.parent.Find("BoostersBuyPopUp");
         boostersBuyPopUp.transform.Find("ghost/Text (1)").GetComponent<Text>().text = "没有人可以吃掉你\n在30秒内";
         boostersBuyPopUp.transform.Find("grow/Text (1)").GetComponent<Text>().text = "30秒内\n2倍快速生长";
     }
