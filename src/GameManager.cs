@@ -86,7 +86,7 @@ public class GameManager : MonoBehaviour
         myPlayer.nameTxt.text = myPlayer.name;
         myPlayer.MyStart();
         //读取外观等级的起始蛇长度
-        int lengthLevel = 80 + (Items.currentXpLevel / 5 + 0) * 10;
+        int lengthLevel = 80 + (Items.currentXpLevel / 5) * 10;
 
         
         myPlayer.MyStart(spawnPos, isRewarded ?lengthLevel+80:lengthLevel);
@@ -316,7 +316,7 @@ public class GameManager : MonoBehaviour
         myPlayer.nameTxt.text = myPlayer.name;
         myPlayer.MyStart();
         //读取外观等级的起始蛇长度
-        int lengthLevel = 80 + (Items.currentXpLevel / 5 + 0) * 10;
+        int lengthLevel = 80 + (Items.currentXpLevel / 5) * 10;
         myPlayer.MyStart(spawnPos, isRewarded ?finalMaxScore :lengthLevel);
         guiManager.maxScoreInGameTxt.text= finalMaxScore.ToString();
         guiManager.scoreInGameTxt.text= finalMaxScore.ToString();

@@ -112,7 +112,7 @@ public class Items
         {
             PlayerPrefs.SetInt("coinCountPlayerHas", value);
             PlayerPrefs.Save();
-            GameManager.instance.guiManager.coinCountTxt.text = value.ToString(); ;
+            GameManager.instance.guiManager.coinCountTxt.text = value.ToString();
         }
     }
 
