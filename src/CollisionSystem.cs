@@ -133,18 +133,18 @@ public class CollisionSystem : MonoBehaviour
 
             ColResult result = RayCastForPlayers(player.head.Position, player.direction, 4, player);
 
-            Player pla = GameManager.instance.GetPlayerWithID(result.playerID);
+            Player hitPlayer = GameManager.instance.GetPlayerWithID(result.playerID);
 
-            if (pla != null)
+            if (hitPlayer != null)
             {
-                if(!pla.isUsingGhostBooster)
+                if(!hitPlayer.isUsingGhostBooster)
                 {
                     Vector2 headPos = player.head.Position + player.direction / 5;
 
-                    for (int j = 0; j < pla.bodyParts.Count; j++)
+                    for (int j = 0; j < hitPlayer.bodyParts.Count; j++)
                     {
 
-                        GameObj part = pla.bodyParts[j];
+                        GameObj part = hitPlayer.bodyParts[j];
 
                         float dx = headPos.x - part.Position.x;
                         float dy = headPos.y - part.Position.y;
@@ -156,7 +156,7 @@ public class CollisionSystem : MonoBehaviour
 
                             if (dx * dx + dy * dy < radi * radi)
                             {
-                                pla.Loose(j, player.IsPlayer());
+                                hitPlayer.Loose(j, player.IsPlayer());
                                 break;
                             }
                         }
@@ -264,23 +264,23 @@ public class CollisionSystem : MonoBehaviour
         result.playerID = -1;
 
 
-        int num = -1;
+        int hitID = -1;
 
         while (!hit)
         {
 
             position = position + direction;
 
-            num = castCheck(Mathf.RoundToInt(position.x), Mathf.RoundToInt(position.y), player.playerID);
+            hitID = castCheck(Mathf.RoundToInt(position.x), Mathf.RoundToInt(position.y), player.playerID);
 
-            hit = num != -1;
+            hit = hitID != -1;
 
             distance++;
 
-            if (num != -1)
+            if (hitID != -1)
             {
                 result.distance = distance;
-                result.playerID = num;
+                result.playerID = hitID;
                 player.PlayBoynuzAnimation();
                 //a collision means that's dead          
                 break;
@@ -318,23 +318,23 @@ public class CollisionSystem : MonoBehaviour
         result.playerID = -1;
 
 
-        int num = -1;
+        int hitID = -1;
 
         while (!hit)
         {
 
             position = position + direction;
 
-            num = castCheck(Mathf.RoundToInt(position.x), Mathf.RoundToInt(position.y), player.playerID);
+            hitID = castCheck(Mathf.RoundToInt(position.x), Mathf.RoundToInt(position.y), player.playerID);
 
-            hit = num != -1;
+            hit = hitID != -1;
 
             distance++;
 
-            if (num != -1)
+            if (hitID != -1)
             {
                 result.distance = distance;
-                result.playerID = num;
+                result.playerID = hitID;
                 player.PlayBoynuzAnimation();
                 //a collision means that's dead          
                 break;
