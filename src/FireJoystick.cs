@@ -31,19 +31,19 @@ public class FireJoystick : MonoBehaviour, IPointerUpHandler, IDragHandler, IPoi
     }
     private void MyUpdate(PointerEventData data)
     {
-        Vector2 p = data.position;
-        Vector2 s = buttonBack.position;
+        Vector2 position = data.position;
+        Vector2 origin = buttonBack.position;
         // A zero offset leaves the previous direction in place, so normalizing never divides by
         // zero.
-        Vector2 dir = p - s;
+        Vector2 dir = position - origin;
         if (dir.sqrMagnitude > 0f)
         {
             // The knob is held within movementRange of the base, but direction is taken from the
             // raw offset.
             if (dir.magnitude > movementRange)
-                p = s + dir.normalized * movementRange;
+                position = origin + dir.normalized * movementRange;
 
-            buttonKnob.position = p;
+            buttonKnob.position = position;
             direction = dir.normalized;
             angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
         }
